@@ -1,0 +1,51 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts a scene as the example does and drives it.
+static class Play {
+
+	public static void Scene (string name, params (string key, int value)[] prefs) {
+		Engine.Reset(1280, 720, null);
+		foreach (var p in prefs)
+			PlayerPrefs.SetInt(p.key, p.value);
+		Scenes.Register();
+		Engine.LoadScene(System.Array.IndexOf(Scenes.Names, name));
+	}
+
+	public static void Frames (int n) {
+		for (int i = 0; i < n; i++)
+			Engine.Frame();
+	}
+
+	public static string Scene () {
+		return Engine.SceneName(Application.loadedLevel);
+	}
+
+	public static bool Shows (string image) {
+		return Engine.screen.Any(d => d.image == image);
+	}
+
+	public static Drawn Find (string image) {
+		return Engine.screen.First(d => d.image == image);
+	}
+
+	// A click in the middle of what was drawn with that image, then one frame.
+	public static void Click (string image) {
+		Rect r = Find(image).rect;
+		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
+		Engine.Frame();
+	}
+
+	public static void Key (KeyCode key) {
+		Engine.Key(key, false);
+		Engine.Frame();
+	}
+
+	public static GameObject Obj (string name) {
+		return Engine.Find(name);
+	}
+}
