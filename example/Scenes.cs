@@ -54,11 +54,6 @@ public static class Scenes {
 	}
 
 	static void Track (int track) {
-		GameObject race = Make("Race", null, 0, 0, 0);
-		race.AddComponent<AudioSource>();
-		race.AddComponent<CoinAct>().BoosterStyle.normal.background = Art("booster");
-		race.AddComponent<Common>();
-
 		// The waypoint loop: twelve points on a circle, waypoint 0 at the start line.
 		Transform loop = Make("Waypoints", null, 0, 0, 0).transform;
 		loop.gameObject.AddComponent<DrawWaypointGizmos_Script>();
@@ -73,8 +68,14 @@ public static class Scenes {
 		for (int i = 1; i <= 3; i++) {
 			var rival = (BikePlay1)Solid("Rival" + i, null, 2 * i - 4, 0, -2).AddComponent(Type.GetType("BikePlay" + i + ", Assembly-CSharp"));
 			rival.waypoints = loop;
-			rival.speed = 42 - 2 * i;
+			rival.speed = 46 - 4 * i;
 		}
+
+		// The HUD and the standings update after the bikes have moved.
+		GameObject race = Make("Race", null, 0, 0, 0);
+		race.AddComponent<AudioSource>();
+		race.AddComponent<Common>();
+		race.AddComponent<CoinAct>().BoosterStyle.normal.background = Art("booster");
 
 		// The finish plane and the checkpoints, with their markers.
 		string[][] planes = { new[] { "PlaneTrigger" }, new[] { "one", "two", "three", "four", "five", "PlaneTrigger2" }, new[] { "fir", "sec", "thi", "fou", "fif", "sic", "Planetrigger3" } };

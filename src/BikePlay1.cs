@@ -16,9 +16,11 @@ public class BikePlay1 : MonoBehaviour {
 	protected virtual int Laps { get { return laps; } set { laps = value; } }
 	protected virtual int Waypoint { get { return currentWaypoint; } set { currentWaypoint = value; } }
 
+	// Statics outlive a scene load, so each race starts them afresh, the rivals' best lap too.
 	void Start () {
 		Laps = 0;
 		Waypoint = 0;
+		Common.OppLap = 0;
 	}
 
 	void Update () {
