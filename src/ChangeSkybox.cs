@@ -28,6 +28,12 @@ public class ChangeSkybox : MonoBehaviour {
 
     public IEnumerator SetSkyboxAndFog()
 	{
+			if (EntranceName.Contains("Desert"))
+				RenderSettings.fogColor = DesertFogColor;
+			else if (EntranceName.Contains("Green"))
+				RenderSettings.fogColor = GreenFogColor;
+			else if (EntranceName.Contains("Snow"))
+				RenderSettings.fogColor = SnowFogColor;
 			yield return null;
 	}
 }

@@ -758,8 +758,7 @@ public class PlayerCar_Script : MonoBehaviour
         }
         else if (RndCar == 3)
         {
-            // This wraps at numOfObjects - 1, so only slots 0 to 8 of this pool are cycled.
-            if (car2Count == numOfObjects - 1)
+            if (car2Count == numOfObjects)
                 car2Count = 0;
 
             RndTrack = UnityEngine.Random.Range(1, 8);

@@ -8,7 +8,10 @@ using Xunit;
 // Starts a scene as the example does and drives it.
 static class Play {
 
+	// Statics that a new start of the app would have at their defaults.
 	public static void Scene (string name, params (string key, int value)[] prefs) {
+		GameControl.isBoosted = GameControl.NosCollected = false;
+		GameControl.coins = 0;
 		Engine.Reset(1280, 720, null);
 		foreach (var p in prefs)
 			PlayerPrefs.SetInt(p.key, p.value);

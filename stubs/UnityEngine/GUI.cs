@@ -11,12 +11,13 @@ namespace UnityEngine {
 	public sealed class Drawn {
 		public string kind, image, text;
 		public Rect rect;
-		public Matrix4x4 matrix;
+		public float angle;
+		public Vector2 pivot;
 
 		public override string ToString () {
 			string s = kind + " " + rect + " " + (image ?? "-") + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\"");
-			if (matrix.angle != 0)
-				s += string.Format(CultureInfo.InvariantCulture, " rotated {0:0.#} around {1}", matrix.angle, matrix.pivot);
+			if (angle != 0)
+				s += string.Format(CultureInfo.InvariantCulture, " rotated {0:0.#} around {1}", angle, pivot);
 			return s;
 		}
 	}
@@ -58,7 +59,7 @@ namespace UnityEngine {
 
 		static Rect Keep (string kind, Rect position, Texture image, string text) {
 			Rect abs = Absolute(position);
-			drawn.Add(new Drawn { kind = kind, rect = abs, image = image ? image.name : null, text = text, matrix = matrix });
+			drawn.Add(new Drawn { kind = kind, rect = abs, image = image ? image.name : null, text = text, angle = matrix.angle, pivot = matrix.pivot });
 			return abs;
 		}
 
@@ -130,10 +131,17 @@ namespace UnityEngine {
 		public static int height { get; internal set; }
 	}
 
-	// Loads a file of the asked name from the Resources folder beside the game's assembly.
+	// Loads a file of the asked name from the game's src/Resources folder, found above the running program.
 	public static class Resources {
+		static string dir;
+
 		public static Object Load (string path) {
-			string dir = Path.Combine(AppContext.BaseDirectory, "Resources");
+			for (string up = AppContext.BaseDirectory; dir == null && up != null; up = Path.GetDirectoryName(up)) {
+				if (Directory.Exists(Path.Combine(up, "src", "Resources")))
+					dir = Path.Combine(up, "src", "Resources");
+			}
+			if (dir == null)
+				return null;
 			foreach (string ext in new[] { ".png", ".jpg", ".wav", ".ogg", ".ttf", ".otf" }) {
 				if (!File.Exists(Path.Combine(dir, path + ext)))
 					continue;
