@@ -76,6 +76,9 @@ public static class Program {
 			Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w[0] == "hold");
 			Engine.Frame();
 			break;
+		case "wait":
+			System.Threading.Thread.Sleep(int.Parse(w[1]));
+			break;
 		case "release":
 			Engine.ReleaseKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
 			break;

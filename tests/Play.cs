@@ -8,11 +8,17 @@ using Xunit;
 // Starts a scene as the example does and drives it.
 static class Play {
 
-	// Statics that a new start of the app would have at their defaults.
+	// Statics that a new start of the app would have at their defaults; the leaderboard's host points at
+	// a closed port of this machine unless a test gives it another address.
 	public static void Scene (string name, params (string key, int value)[] prefs) {
+		Scene(name, "http://127.0.0.1:1", prefs);
+	}
+
+	public static void Scene (string name, string leaderboard, params (string key, int value)[] prefs) {
 		GameControl.isBoosted = GameControl.NosCollected = false;
 		GameControl.coins = 0;
 		Engine.Reset(1280, 720, null);
+		Engine.WebHost("api.scoreoid.com", leaderboard);
 		foreach (var p in prefs)
 			PlayerPrefs.SetInt(p.key, p.value);
 		Scenes.Register();
