@@ -110,9 +110,9 @@ namespace UnityEngine {
 	public class GUISkin : Object {
 	}
 
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAnchor { MiddleCenter }
 
-	public enum FontStyle { Normal, Italic }
+	public enum FontStyle { Italic }
 
 	public class Texture : Object {
 	}

@@ -85,7 +85,7 @@ namespace UnityEngine {
 			return d < 0 ? d + 360 : d;
 		}
 
-		public static Quaternion Inverse (Quaternion q) {
+		internal static Quaternion Inverse (Quaternion q) {
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
@@ -162,17 +162,16 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
+		internal const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
 
 		public static int Min (int a, int b) { return Math.Min(a, b); }
-		public static float Min (float a, float b) { return Math.Min(a, b); }
 		public static int Max (int a, int b) { return Math.Max(a, b); }
 		public static float Max (float a, float b) { return Math.Max(a, b); }
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Round (float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Asin (float f) { return (float)Math.Asin(f); }
-		public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Clamp01 (float t) { return Math.Max(0, Math.Min(1, t)); }
+		internal static float Asin (float f) { return (float)Math.Asin(f); }
+		internal static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
+		internal static float Clamp01 (float t) { return Math.Max(0, Math.Min(1, t)); }
 
 		public static float Lerp (float a, float b, float t) {
 			return a + (b - a) * Clamp01(t);

@@ -58,7 +58,7 @@ namespace UnityEngine {
 		}
 
 		static void CopyFields (Component from, Component to, Dictionary<object, object> map) {
-			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType) {
+			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					object value = f.GetValue(from);
 					object mapped;
@@ -67,12 +67,6 @@ namespace UnityEngine {
 					f.SetValue(to, value);
 				}
 			}
-		}
-
-		public static void Destroy (Object obj) {
-			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
-			if (go != null)
-				Engine.DestroyTree(go);
 		}
 
 		public override string ToString () {
@@ -99,10 +93,6 @@ namespace UnityEngine {
 
 		public Transform transform {
 			get { return ownTransform; }
-		}
-
-		public GameObject gameObject {
-			get { return this; }
 		}
 
 		internal bool activeInHierarchy {
@@ -149,11 +139,11 @@ namespace UnityEngine {
 			return (T)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent (Type type) {
+		internal Component GetComponent (Type type) {
 			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 
-		public Component GetComponent (string type) {
+		internal Component GetComponent (string type) {
 			return components.FirstOrDefault(c => c.GetType().Name == type);
 		}
 
@@ -222,31 +212,28 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Behaviour : Component {
-	}
-
-	public class MonoBehaviour : Behaviour {
+	public class MonoBehaviour : Component {
 		internal bool awoken, started, enabledNow;
 
 		public static void print (object message) {
 			Debug.Log(message);
 		}
 
-		public Coroutine StartCoroutine (IEnumerator routine) {
+		public void StartCoroutine (IEnumerator routine) {
 			var co = new Coroutine(this, routine);
 			Engine.coroutines.Add(co);
 			co.Step();
-			return co;
 		}
 
-		public Coroutine StartCoroutine (string methodName) {
-			return StartCoroutine(methodName, null);
+		public void StartCoroutine (string methodName) {
+			StartCoroutine(methodName, null);
 		}
 
 		// A method by name that returns an IEnumerator runs as a coroutine; one that returns nothing is simply called.
-		public Coroutine StartCoroutine (string methodName, object value) {
+		public void StartCoroutine (string methodName, object value) {
 			object result = Engine.Send(this, methodName, value);
-			return result is IEnumerator ? StartCoroutine((IEnumerator)result) : null;
+			if (result is IEnumerator)
+				StartCoroutine((IEnumerator)result);
 		}
 
 		public void Invoke (string methodName, float time) {
@@ -254,7 +241,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Coroutine : YieldInstruction {
+	class Coroutine {
 		internal MonoBehaviour owner;
 		IEnumerator routine;
 		object waitFor;
@@ -287,10 +274,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction {
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 
 		public WaitForSeconds (float seconds) {

@@ -13,7 +13,7 @@ namespace UnityEngine {
 
 	public class WheelCollider : Collider {
 		public float motorTorque, brakeTorque, steerAngle;
-		public float radius = 0.5f;
+		internal float radius = 0.5f;
 
 		// Revolutions a minute of a wheel rolling at its rigid body's speed.
 		public float rpm {
@@ -27,7 +27,6 @@ namespace UnityEngine {
 	}
 
 	public struct ContactPoint {
-		public Collider thisCollider { get; internal set; }
 		public Collider otherCollider { get; internal set; }
 	}
 

@@ -18,9 +18,9 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 	}
 
-	public enum KeyCode { None, Space, Escape }
+	public enum KeyCode { Space, Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended, Canceled }
 
 	public struct Touch {
 		public Vector2 position { get; internal set; }
@@ -126,7 +126,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow, Large }
+	public enum AndroidActivityIndicatorStyle { Large }
 
 	public static class Handheld {
 		static AndroidActivityIndicatorStyle style;
@@ -157,7 +157,7 @@ namespace UnityEngine {
 		public static Color fogColor;
 	}
 
-	public class AudioSource : Behaviour {
+	public class AudioSource : Component {
 		public AudioClip clip;
 		public float pitch = 1;
 		public bool isPlaying { get; private set; }
@@ -214,7 +214,7 @@ namespace UnityEngine {
 		public string error { get; private set; }
 		public string text { get; private set; }
 
-		public bool isDone {
+		internal bool isDone {
 			get { return finished; }
 		}
 

@@ -7,7 +7,7 @@ namespace UnityEngine {
 	public class Transform : Component {
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
-		public Vector3 localPosition;
+		internal Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent {
