@@ -210,13 +210,9 @@ namespace UnityEngine {
 	// A real HTTP POST; Engine.webHosts may point a host name at an address on this machine (the path stays).
 	public sealed class WWW {
 		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		volatile bool finished;
+		internal volatile bool isDone;
 		public string error { get; private set; }
 		public string text { get; private set; }
-
-		internal bool isDone {
-			get { return finished; }
-		}
 
 		public WWW (string url, WWWForm form) {
 			var uri = new Uri(url);
@@ -231,7 +227,7 @@ namespace UnityEngine {
 				} catch (Exception e) {
 					error = e.GetBaseException().Message;
 				}
-				finished = true;
+				isDone = true;
 			});
 		}
 	}
