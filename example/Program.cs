@@ -32,7 +32,12 @@ public static class Program {
 		foreach (string mapping in web)
 			Engine.WebHost(mapping.Split('=')[0], mapping.Substring(mapping.IndexOf('=') + 1));
 		Scenes.Register();
-		Engine.LoadScene(SceneIndex(scene));
+		int index = SceneIndex(scene);
+		if (index < 0 || index >= Scenes.Names.Length) {
+			Console.Error.WriteLine("no scene " + scene + "; the scenes are " + string.Join(", ", Scenes.Names));
+			return 1;
+		}
+		Engine.LoadScene(index);
 
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {
@@ -120,7 +125,7 @@ public static class Program {
 		case "static":
 			int dot = w[1].LastIndexOf('.');
 			Type type = Type.GetType(w[1].Substring(0, dot) + ", Assembly-CSharp") ?? Type.GetType("UnityEngine." + w[1].Substring(0, dot) + ", UnityEngine");
-			MemberInfo member = type.GetMember(w[1].Substring(dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).First();
+			MemberInfo member = type.GetMember(w[1].Substring(dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault();
 			Console.WriteLine("  " + w[1] + " = " + (member is FieldInfo ? ((FieldInfo)member).GetValue(null) : ((PropertyInfo)member).GetValue(null)));
 			break;
 		case "prefs":
