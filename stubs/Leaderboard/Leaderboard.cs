@@ -51,8 +51,8 @@ public static class Leaderboard {
 			body = "<error>unknown request</error>";
 		} else {
 			var form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
-			var scores = File.ReadAllLines(scoresFile).Where(l => l.Trim().Contains(' '))
-				.Select(l => new { name = l.Trim().Substring(0, l.Trim().LastIndexOf(' ')), score = int.Parse(l.Trim().Substring(l.Trim().LastIndexOf(' ') + 1)) });
+			var scores = File.ReadAllLines(scoresFile).Select(l => l.Trim()).Where(l => l.Contains(' '))
+				.Select(l => new { name = l.Substring(0, l.LastIndexOf(' ')), score = int.Parse(l.Substring(l.LastIndexOf(' ') + 1)) });
 			if (form["order_by"] == "score")
 				scores = scores.OrderByDescending(s => s.score);
 			int limit;
