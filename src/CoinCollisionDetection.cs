@@ -42,15 +42,16 @@ public class CoinCollisionDetection : MonoBehaviour {
 		return;
 
 
-		// Clamped subtract keeps total_collision at zero or above; the extra decrement below can
-		// still take it to -1.
+		// Clamped subtract keeps total_collision at zero or above, and so does the extra decrement
+		// below.
 		if(PlayerCar_Script.total_collision >= 5)
 			PlayerCar_Script.total_collision-= 5;
 		else
 			PlayerCar_Script.total_collision = 0;
 
 			Collected = true;
-			PlayerCar_Script.total_collision--;
+			if(PlayerCar_Script.total_collision > 0)
+				PlayerCar_Script.total_collision--;
 			GameControl.GetInstance().AddCoins();
 			GameControl.GetInstance().AddScore(50);
 			// The static anim flag means the Pyramid moves only once per Reset, however many coins

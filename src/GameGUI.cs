@@ -337,6 +337,8 @@ public void Update ()
 			GameControl.isBoosted = true;
 			GameControl.GetInstance().Speed = GameControl.GetInstance().TopSpeed;
 		}
+		else if (Input.GetKeyUp(KeyCode.Space))
+			GameControl.isBoosted = false;
 	}
 
 	public void OnGUI() 
@@ -481,9 +483,9 @@ public void Update ()
 	
 	public void ShowPauseDialog()
 	{
-		gamePaused = true;
 		if(StartAnimation)
 		{
+			gamePaused = true;
 			StartAnimation = false;
 			LeanTween.alpha(DialogsBgRect,  1, 0.5f);
 			// Once the slide-in completes, OnAnimEnd with PAUSED freezes time.
@@ -669,13 +671,16 @@ public void Update ()
 			xml.LoadXml (www.text);
 			
 			// The request asks for limit 1, so the first player and score elements are the top
-			// entry. The parse assumes both exist and hold an integer score.
-			string game_player = xml.GetElementsByTagName ("player") [0].Attributes.GetNamedItem ("username").Value;
-			int game_bestscore = Int32.Parse (xml.GetElementsByTagName ("score") [0].Attributes.GetNamedItem ("score").Value);
+			// entry, whose score is an integer. An error or an empty list leaves the cached top
+			// score as it was.
+			if (xml.GetElementsByTagName ("player").Count > 0 && xml.GetElementsByTagName ("score").Count > 0) {
+				string game_player = xml.GetElementsByTagName ("player") [0].Attributes.GetNamedItem ("username").Value;
+				int game_bestscore = Int32.Parse (xml.GetElementsByTagName ("score") [0].Attributes.GetNamedItem ("score").Value);
 
-			PlayerPrefs.SetString (GameControl.GAME_BESTSCORED_PLAYER_KEY, game_player);
-			PlayerPrefs.SetInt (GameControl.GAME_BESTSCORE_KEY, game_bestscore);
-			PlayerPrefs.Save ();
+				PlayerPrefs.SetString (GameControl.GAME_BESTSCORED_PLAYER_KEY, game_player);
+				PlayerPrefs.SetInt (GameControl.GAME_BESTSCORE_KEY, game_bestscore);
+				PlayerPrefs.Save ();
+			}
 		}
 	}
 
@@ -705,7 +710,7 @@ public void Update ()
                 }
 			}
 			else{
-				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PlayerName);
+				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PName);
                 PlayerPrefs.SetInt(GameControl.PLAYER_EXISTS_KEY, 1);
                 PlayerPrefs.Save();
                 MainDialog = true;

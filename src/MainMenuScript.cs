@@ -128,7 +128,10 @@ public class MainMenuScript : MonoBehaviour {
     /// </summary>
     public virtual void  OnGUI (){
         
+        // The menu's buttons take no click while the exit dialog or the help screen lies over them.
+        GUI.enabled = !help && !backKeyPressed;
         MapMenu();
+        GUI.enabled = true;
         
 
 		// The back key only opens the exit dialog when help is not showing. While the dialog is

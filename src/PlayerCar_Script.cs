@@ -196,7 +196,7 @@ public class PlayerCar_Script : MonoBehaviour
         truck=false;
         car=false;
 
-        ferrari = GameObject.Find("RoadStream").transform;
+        ferrari = GameObject.Find(GameControl.PlayerCar).transform;
         
 		BrakePressed=false;
         NosBoostTm = (Transform)transform.Find("NosBoost");
@@ -321,30 +321,32 @@ public class PlayerCar_Script : MonoBehaviour
             GameGUI.crash3=true;
             GameControl.GetInstance().isCrashed=true;
         }
-        if (ferrari.rotation.y >= 180)
+        // The yaw limit of 23 degrees either way reads the turn as a signed angle.
+        float yaw = ferrari.eulerAngles.y;
+        if (yaw >= 180)
         {
         
-            		var innerRot=ferrari.rotation;
-                   		float dy4 = 360 - ferrari.rotation.y;
-                   		    innerRot.y = dy4;
-                   		    ferrari.rotation = innerRot;
+            		var innerRot=ferrari.eulerAngles;
+                   		float dy4 = yaw - 360;
+                   		    innerRot.y = yaw = dy4;
+                   		    ferrari.eulerAngles = innerRot;
             		}
-        if (ferrari.rotation.y < -23)
+        if (yaw < -23)
         {
             		
-            		var innerRot=ferrari.rotation;
+            		var innerRot=ferrari.eulerAngles;
                    {
-				float dy5 = ferrari.rotation.y + 5;
+				float dy5 = yaw + 5;
                    		    innerRot.y = dy5;
-                   		    ferrari.rotation = innerRot;
+                   		    ferrari.eulerAngles = innerRot;
             		}}
-        else if (ferrari.rotation.y > 23)
+        else if (yaw > 23)
         {
-          		var innerRot=ferrari.rotation;
+          		var innerRot=ferrari.eulerAngles;
             {
-				float dy6 = ferrari.rotation.y - 5;
+				float dy6 = yaw - 5;
                    { innerRot.y = dy6;
-                   		    ferrari.rotation = innerRot;
+                   		    ferrari.eulerAngles = innerRot;
 			 }}
         }
 

@@ -85,11 +85,10 @@ public class finish : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Once four seconds have passed, initialTime is reset every frame, so timerTime stays near 60
-	/// rather than counting down.
+	/// Once four seconds have passed, the timer starts from 60 and counts down.
 	/// </summary>
 	void  Update (){
-		if(Time.timeSinceLevelLoad > 4)
+		if(Time.timeSinceLevelLoad > 4 && !startTimer)
 		{
 			startTimer=true;
 			initialTime=Time.timeSinceLevelLoad;

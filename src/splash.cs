@@ -11,6 +11,7 @@ public class splash : MonoBehaviour
     public Texture loadingTexture;
 
     public GUISkin guiSkin;
+    bool loadQueued;
 
     // Use this for initialization
     void Start()
@@ -24,8 +25,12 @@ public class splash : MonoBehaviour
 
 
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), splashTexture);
-        // With zero delay, the scene change is queued on the first GUI pass.
-        Invoke("LoadMenueScene", 0.0f);
+        // With zero delay, the scene change is queued once, on the first GUI pass.
+        if (!loadQueued)
+        {
+            loadQueued = true;
+            Invoke("LoadMenueScene", 0.0f);
+        }
 
 
 

@@ -72,6 +72,9 @@ public class HighwayTests {
 		Play.Frames(1);
 		Assert.Equal(0, Driver.FrontLeftWheel.steerAngle);
 		Assert.False(Driver.spotLight1.active);
+		Car.rotation = Quaternion.Euler(0, -40, 0);
+		Play.Frames(1);
+		Assert.Equal(360 - 35, Car.eulerAngles.y, 1);
 
 		Engine.Touch(640, 360);
 		Play.Frames(1);
@@ -199,6 +202,7 @@ public class HighwayTests {
 		Play.Frames(40);
 		Assert.True(Play.Shows("HUD1"));
 		Assert.False(Play.Shows("PauseBg"));
+		Assert.False(GameGUI.gamePaused);
 
 		Play.Click("Pause");
 		Play.Frames(40);

@@ -32,6 +32,8 @@ public class LeaderboardTests {
 			RunUntilDone();
 			Assert.Equal("bob", PlayerPrefs.GetString(GameControl.GAME_BESTSCORED_PLAYER_KEY));
 			Assert.Equal(1200, PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY));
+			Play.Obj("GameGUI").GetComponent<GameGUI>().CreatePlayer("cy");
+			Assert.Equal("cy", PlayerPrefs.GetString(GameControl.PLAYER_NAME_KEY));
 		} finally {
 			server.Close();
 			File.Delete(file);

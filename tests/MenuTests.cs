@@ -19,6 +19,8 @@ public class MenuTests {
 		Play.Click("help_btn");
 		Play.Frames(1);
 		Assert.True(Play.Shows("help_final"));
+		Play.Click("btnPlay");
+		Assert.Equal("MainMenu", Play.Scene());
 		Play.Click("ok_button");
 		Play.Frames(1);
 		Assert.False(Play.Shows("help_final"));

@@ -24,6 +24,7 @@ namespace UnityEngine {
 
 	public class GUI {
 		public static Color color = Color.white;
+		public static bool enabled = true;
 		public static GUISkin skin;
 		public static Matrix4x4 matrix;
 		internal static List<Drawn> drawn = new List<Drawn>();
@@ -77,7 +78,7 @@ namespace UnityEngine {
 
 		public static bool Button (Rect position, string text, GUIStyle style) {
 			Rect abs = Keep("button", position, style.normal.background, text);
-			if (Engine.click == null || !abs.Contains(Engine.click.Value) || (groups.Count > 0 && !groups.Peek()[1].Contains(Engine.click.Value)))
+			if (!enabled || Engine.click == null || !abs.Contains(Engine.click.Value) || (groups.Count > 0 && !groups.Peek()[1].Contains(Engine.click.Value)))
 				return false;
 			Engine.click = null;
 			return true;

@@ -28,7 +28,7 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		internal static List<Touch> touchList = new List<Touch>();
 		internal static float horizontal;
 		public static Vector3 acceleration { get; internal set; }
@@ -41,6 +41,10 @@ namespace UnityEngine {
 			return down.Contains(key);
 		}
 
+		public static bool GetKeyUp (KeyCode key) {
+			return up.Contains(key);
+		}
+
 		public static bool GetKey (KeyCode key) {
 			return down.Contains(key) || held.Contains(key);
 		}
@@ -49,8 +53,10 @@ namespace UnityEngine {
 			return axisName == "Horizontal" ? horizontal : 0;
 		}
 
-		// After a frame: a new touch is held still, an ended one is gone, and keys are no longer new.
+		// After a frame: a new touch is held still, an ended one is gone, and keys are no longer new; a key
+		// pressed for that frame alone is let go.
 		internal static void Advance () {
+			up = new HashSet<KeyCode>(down.Where(k => !held.Contains(k)));
 			down.Clear();
 			touchList = touchList.Where(t => t.phase != TouchPhase.Ended)
 				.Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToList();
