@@ -141,6 +141,8 @@ public class MainSceenScript : MonoBehaviour
 	
 	public virtual void  OnGUI ()
 	{
+		// The menus' buttons take no click while the quit dialog lies over them.
+		GUI.enabled = !QuitMenu;
 		if (loadingBool)
 		{
 			GUI.DrawTexture(new Rect(((int)Screen.width - (int)Screen.width * 0.25f), ((int)Screen.height * 0.9f), ((int)Screen.width * 0.2f), ((int)Screen.height * 0.05f)), loading);
@@ -299,6 +301,7 @@ public class MainSceenScript : MonoBehaviour
 				}
 			}
 		}
+		GUI.enabled = true;
 		if (QuitMenu)
 		{
 			// Drawn last so it covers the other menus. Width and height are two thirds of the

@@ -72,6 +72,8 @@ public class MenuTests {
 
 		Play.Key(KeyCode.Escape);
 		Assert.True(Play.Shows("OverMenu"));
+		Play.Click("play");
+		Assert.False(Play.Shows("RaceMenu"));
 		Play.Click("NoBtn");
 		Play.Frames(1);
 		Assert.False(Play.Shows("OverMenu"));
