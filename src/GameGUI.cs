@@ -673,9 +673,10 @@ public void Update ()
 			// The request asks for limit 1, so the first player and score elements are the top
 			// entry, whose score is an integer. An error or an empty list leaves the cached top
 			// score as it was.
-			if (xml.GetElementsByTagName ("player").Count > 0 && xml.GetElementsByTagName ("score").Count > 0) {
-				string game_player = xml.GetElementsByTagName ("player") [0].Attributes.GetNamedItem ("username").Value;
-				int game_bestscore = Int32.Parse (xml.GetElementsByTagName ("score") [0].Attributes.GetNamedItem ("score").Value);
+			XmlNodeList players = xml.GetElementsByTagName ("player"), scores = xml.GetElementsByTagName ("score");
+			if (players.Count > 0 && scores.Count > 0) {
+				string game_player = players [0].Attributes.GetNamedItem ("username").Value;
+				int game_bestscore = Int32.Parse (scores [0].Attributes.GetNamedItem ("score").Value);
 
 				PlayerPrefs.SetString (GameControl.GAME_BESTSCORED_PLAYER_KEY, game_player);
 				PlayerPrefs.SetInt (GameControl.GAME_BESTSCORE_KEY, game_bestscore);
