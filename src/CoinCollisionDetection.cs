@@ -16,7 +16,7 @@ public class CoinCollisionDetection : MonoBehaviour {
 	void Start () 
 	{
 		// Throws if the player object named by GameControl.PlayerCar is not in the scene.
-		target =(Transform) GameObject.Find(GameControl.PlayerCar).transform;
+		target = GameObject.Find(GameControl.PlayerCar).transform;
         Pyramid = GameObject.Find("Pyramid");
 	}
 

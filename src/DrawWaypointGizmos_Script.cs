@@ -21,7 +21,7 @@ public class DrawWaypointGizmos_Script : MonoBehaviour {
 		
 		// GetComponentsInChildren includes this object's own Transform first, so the first segment
 		// has zero length.
-		Component[] wayPoints= (Component[])gameObject.GetComponentsInChildren(typeof(Transform));
+		Component[] wayPoints= gameObject.GetComponentsInChildren(typeof(Transform));
 		foreach (Transform debugWayPoint in wayPoints) {
 			
 			Gizmos.DrawSphere(debugWayPoint.position,0.2f);

@@ -13,7 +13,7 @@ public class DrawWaypointGizmos_Script2 : MonoBehaviour
 	{
 		
 		
-		Component[] wayPoints= (Component[])gameObject.GetComponentsInChildren(typeof(Transform));
+		Component[] wayPoints= gameObject.GetComponentsInChildren(typeof(Transform));
 		foreach (Transform debugWayPoint in wayPoints) {
 
             Gizmos.DrawSphere(debugWayPoint.position, 1f);

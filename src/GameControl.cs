@@ -117,9 +117,9 @@ using UnityEngine;
 
     //Function to set size of the font based on the screen width and height
     public static int GetFontSize(int Ratio) {
-        // Integer division: Min(width, height) is divided by Ratio before the cast, so 1080 / 20
-        // gives 54 and 1080 / 25 gives 43, with the remainder dropped. A Ratio of zero throws
+        // Integer division: Min(width, height) is divided by Ratio, so 1080 / 20 gives 54 and
+        // 1080 / 25 gives 43, with the remainder dropped. A Ratio of zero throws
         // DivideByZeroException.
-        return (int)(Mathf.Min(Screen.width, Screen.height) / Ratio);
+        return Mathf.Min(Screen.width, Screen.height) / Ratio;
     }
 }

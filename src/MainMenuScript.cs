@@ -73,34 +73,34 @@ public class MainMenuScript : MonoBehaviour {
 
         //Theme
         
-        AboutMoreAppsStyle.normal.background = Resources.Load("moreApps") as Texture as Texture2D;
-        AboutMoreAppsStyle.hover.background = Resources.Load("moreAppsPressed") as Texture as Texture2D;
-        AboutMoreAppsStyle.active.background = Resources.Load("moreAppsPressed") as Texture as Texture2D;
-        BackButtonStyle.normal.background = Resources.Load("BackOff") as Texture as Texture2D;
-        BackButtonStyle.hover.background = Resources.Load("BackOn") as Texture as Texture2D;
-        BackButtonStyle.active.background = Resources.Load("BackOn") as Texture as Texture2D;
+        AboutMoreAppsStyle.normal.background = Resources.Load("moreApps") as Texture2D;
+        AboutMoreAppsStyle.hover.background = Resources.Load("moreAppsPressed") as Texture2D;
+        AboutMoreAppsStyle.active.background = Resources.Load("moreAppsPressed") as Texture2D;
+        BackButtonStyle.normal.background = Resources.Load("BackOff") as Texture2D;
+        BackButtonStyle.hover.background = Resources.Load("BackOn") as Texture2D;
+        BackButtonStyle.active.background = Resources.Load("BackOn") as Texture2D;
 
-		HelpButtonStyle.normal.background = Resources.Load("help_btn") as Texture as Texture2D;
-		HelpButtonStyle.hover.background = Resources.Load("help_btn_hov") as Texture as Texture2D;
-		HelpButtonStyle.active.background = Resources.Load("help_btn_hov") as Texture as Texture2D;
+		HelpButtonStyle.normal.background = Resources.Load("help_btn") as Texture2D;
+		HelpButtonStyle.hover.background = Resources.Load("help_btn_hov") as Texture2D;
+		HelpButtonStyle.active.background = Resources.Load("help_btn_hov") as Texture2D;
 		
-		OkButtonStyle.normal.background = Resources.Load("ok_button") as Texture as Texture2D;
-		OkButtonStyle.hover.background = Resources.Load("ok_button_hov") as Texture as Texture2D;
-		OkButtonStyle.active.background = Resources.Load("ok_button_hov") as Texture as Texture2D;
+		OkButtonStyle.normal.background = Resources.Load("ok_button") as Texture2D;
+		OkButtonStyle.hover.background = Resources.Load("ok_button_hov") as Texture2D;
+		OkButtonStyle.active.background = Resources.Load("ok_button_hov") as Texture2D;
         
-        PlayBtnStyle.normal.background = Resources.Load("btnPlay") as Texture as Texture2D;
-        PlayBtnStyle.hover.background = Resources.Load("btnPlayPressed") as Texture as Texture2D;
-        PlayBtnStyle.active.background = Resources.Load("btnPlayPressed") as Texture as Texture2D;
+        PlayBtnStyle.normal.background = Resources.Load("btnPlay") as Texture2D;
+        PlayBtnStyle.hover.background = Resources.Load("btnPlayPressed") as Texture2D;
+        PlayBtnStyle.active.background = Resources.Load("btnPlayPressed") as Texture2D;
         
-        RateBtnStyle.normal.background = Resources.Load("btnRate") as Texture as Texture2D;
-        RateBtnStyle.hover.background = Resources.Load("btnRatePressed") as Texture as Texture2D;
-        RateBtnStyle.active.background = Resources.Load("btnRatePressed") as Texture as Texture2D;
+        RateBtnStyle.normal.background = Resources.Load("btnRate") as Texture2D;
+        RateBtnStyle.hover.background = Resources.Load("btnRatePressed") as Texture2D;
+        RateBtnStyle.active.background = Resources.Load("btnRatePressed") as Texture2D;
         
-        MoreAppsStyle.normal.background = Resources.Load("moregames_btn") as Texture as Texture2D;
-        MoreAppsStyle.hover.background = Resources.Load("moregames_hov_btn") as Texture as Texture2D;
-        MoreAppsStyle.active.background = Resources.Load("moregames_hov_btn") as Texture as Texture2D;
+        MoreAppsStyle.normal.background = Resources.Load("moregames_btn") as Texture2D;
+        MoreAppsStyle.hover.background = Resources.Load("moregames_hov_btn") as Texture2D;
+        MoreAppsStyle.active.background = Resources.Load("moregames_hov_btn") as Texture2D;
         
-        SoundBtnStyle.normal.background = Resources.Load("btnSound") as Texture as Texture2D;
+        SoundBtnStyle.normal.background = Resources.Load("btnSound") as Texture2D;
         
         HelpTexture = Resources.Load("help_final")as Texture2D;
         AboutWindowRect = new LTRect(0, 0, w, h);
@@ -113,11 +113,11 @@ public class MainMenuScript : MonoBehaviour {
         
 
         //exit theme
-        exit_bg.normal.background = Resources.Load("exit-bg") as Texture as Texture2D;
-        exit_no.normal.background = Resources.Load("exit-cancel-off") as Texture as Texture2D;
-        exit_no.active.background = Resources.Load("exit-cancel-on") as Texture as Texture2D;
-        exit_yes.normal.background = Resources.Load("exit-yes-off") as Texture as Texture2D;
-        exit_yes.active.background = Resources.Load("exit-yes-on") as Texture as Texture2D;
+        exit_bg.normal.background = Resources.Load("exit-bg") as Texture2D;
+        exit_no.normal.background = Resources.Load("exit-cancel-off") as Texture2D;
+        exit_no.active.background = Resources.Load("exit-cancel-on") as Texture2D;
+        exit_yes.normal.background = Resources.Load("exit-yes-off") as Texture2D;
+        exit_yes.active.background = Resources.Load("exit-yes-on") as Texture2D;
 
     }
     

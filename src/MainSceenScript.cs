@@ -145,25 +145,25 @@ public class MainSceenScript : MonoBehaviour
 		GUI.enabled = !QuitMenu;
 		if (loadingBool)
 		{
-			GUI.DrawTexture(new Rect(((int)Screen.width - (int)Screen.width * 0.25f), ((int)Screen.height * 0.9f), ((int)Screen.width * 0.2f), ((int)Screen.height * 0.05f)), loading);
+			GUI.DrawTexture(new Rect((Screen.width - Screen.width * 0.25f), (Screen.height * 0.9f), (Screen.width * 0.2f), (Screen.height * 0.05f)), loading);
 		}
 		if (mainSceen)
 		{
-			GUI.DrawTexture(new Rect((((int)Screen.width * 0.5f) - (int)Screen.width * 0.4f), ((int)Screen.height * 0.015f), ((int)Screen.width * 0.8f), ((int)Screen.height * 0.25f)), Title);
+			GUI.DrawTexture(new Rect(((Screen.width * 0.5f) - Screen.width * 0.4f), (Screen.height * 0.015f), (Screen.width * 0.8f), (Screen.height * 0.25f)), Title);
 			// Play always lands on the race-mode menu with the world and level menus cleared,
 			// whatever state came before.
-			if (GUI.Button(new Rect((int)0, ((int)Screen.height * 0.6f - (int)Screen.height * 0.05f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.15f)), string.Empty, play))
+			if (GUI.Button(new Rect(0, (Screen.height * 0.6f - Screen.height * 0.05f), (Screen.width * 0.3f), (Screen.height * 0.15f)), string.Empty, play))
 			{
 				world = false;
 				level = false;
 				mainSceen = false;
 				raceMode = true;
 			}
-			if (GUI.Button(new Rect((int)0, ((int)Screen.height * 0.75f - (int)Screen.height * 0.05f), ((int)Screen.width * 0.25f), ((int)Screen.height * 0.15f)), string.Empty, moreGames))
+			if (GUI.Button(new Rect(0, (Screen.height * 0.75f - Screen.height * 0.05f), (Screen.width * 0.25f), (Screen.height * 0.15f)), string.Empty, moreGames))
 			{
 				Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
 			}
-			if (GUI.Button(new Rect((int)0, ((int)Screen.height * 0.9f - (int)Screen.height * 0.05f), ((int)Screen.width * 0.2f), ((int)Screen.height * 0.15f)), string.Empty, sound))
+			if (GUI.Button(new Rect(0, (Screen.height * 0.9f - Screen.height * 0.05f), (Screen.width * 0.2f), (Screen.height * 0.15f)), string.Empty, sound))
 			{
 				if (soundBool)
 				{
@@ -183,8 +183,8 @@ public class MainSceenScript : MonoBehaviour
 		}
 		if (raceMode)
 		{
-			GUI.Box(new Rect(((0.5f * Screen.width) - (int)Screen.width * 0.425f), ((0.5f * Screen.height) - (int)Screen.height * 0.4f), ((int)Screen.width * 0.85f), ((int)Screen.height * 0.8f)), string.Empty, RaceMenu);
-			if (GUI.Button(new Rect(((int)Screen.width * 0.75f - (int)Screen.width * 0.125f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.125f), ((int)Screen.width * 0.25f), ((int)Screen.height * 0.25f)), string.Empty, knockout))
+			GUI.Box(new Rect(((0.5f * Screen.width) - Screen.width * 0.425f), ((0.5f * Screen.height) - Screen.height * 0.4f), (Screen.width * 0.85f), (Screen.height * 0.8f)), string.Empty, RaceMenu);
+			if (GUI.Button(new Rect((Screen.width * 0.75f - Screen.width * 0.125f), (Screen.height * 0.6f - Screen.height * 0.125f), (Screen.width * 0.25f), (Screen.height * 0.25f)), string.Empty, knockout))
 			{
 				// Knockout starts at track 1 directly. "Knockout" is 1 for knockout, 0 for single
 				// race and 2 for beat-the-time; the world menu branches on it.
@@ -195,7 +195,7 @@ public class MainSceenScript : MonoBehaviour
 				// only seen if the load takes longer than that.
 				loadingBool = true;
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.25f - (int)Screen.width * 0.125f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.125f), ((int)Screen.width * 0.25f), ((int)Screen.height * 0.25f)), string.Empty, singleRace))
+			if (GUI.Button(new Rect((Screen.width * 0.25f - Screen.width * 0.125f), (Screen.height * 0.6f - Screen.height * 0.125f), (Screen.width * 0.25f), (Screen.height * 0.25f)), string.Empty, singleRace))
 			{
 				world = true;
 				level = false;
@@ -204,7 +204,7 @@ public class MainSceenScript : MonoBehaviour
 				PlayerPrefs.SetInt("KnockOutLevel", 0);
 				PlayerPrefs.SetInt("Knockout", 0);
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.5f - (int)Screen.width * 0.125f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.125f), ((int)Screen.width * 0.25f), ((int)Screen.height * 0.25f)), string.Empty, beatTime))
+			if (GUI.Button(new Rect((Screen.width * 0.5f - Screen.width * 0.125f), (Screen.height * 0.6f - Screen.height * 0.125f), (Screen.width * 0.25f), (Screen.height * 0.25f)), string.Empty, beatTime))
 			{
 				world = true;
 				level = false;
@@ -216,8 +216,8 @@ public class MainSceenScript : MonoBehaviour
 		}
 		if (world)
 		{
-			GUI.Box(new Rect(((0.5f * Screen.width) - (int)Screen.width * 0.425f), ((0.5f * Screen.height) - (int)Screen.height * 0.4f), ((int)Screen.width * 0.85f), ((int)Screen.height * 0.8f)), string.Empty, WorldMenu);
-			if (GUI.Button(new Rect(((int)Screen.width * 0.25f - (int)Screen.width * 0.15f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.15f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.3f)), string.Empty, world1))
+			GUI.Box(new Rect(((0.5f * Screen.width) - Screen.width * 0.425f), ((0.5f * Screen.height) - Screen.height * 0.4f), (Screen.width * 0.85f), (Screen.height * 0.8f)), string.Empty, WorldMenu);
+			if (GUI.Button(new Rect((Screen.width * 0.25f - Screen.width * 0.15f), (Screen.height * 0.6f - Screen.height * 0.15f), (Screen.width * 0.3f), (Screen.height * 0.3f)), string.Empty, world1))
 			{
 				worldNo = 1;
 				// Only single race (Knockout 0) goes on to pick a level; the other modes load the
@@ -234,7 +234,7 @@ public class MainSceenScript : MonoBehaviour
 					loadingBool = true;
 				}
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.5f - (int)Screen.width * 0.15f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.15f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.3f)), string.Empty, world2))
+			if (GUI.Button(new Rect((Screen.width * 0.5f - Screen.width * 0.15f), (Screen.height * 0.6f - Screen.height * 0.15f), (Screen.width * 0.3f), (Screen.height * 0.3f)), string.Empty, world2))
 			{
 				worldNo = 2;
 				if (PlayerPrefs.GetInt("Knockout") == 0)
@@ -248,7 +248,7 @@ public class MainSceenScript : MonoBehaviour
 					loadingBool = true;
 				}
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.75f - (int)Screen.width * 0.15f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.15f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.3f)), string.Empty, world3))
+			if (GUI.Button(new Rect((Screen.width * 0.75f - Screen.width * 0.15f), (Screen.height * 0.6f - Screen.height * 0.15f), (Screen.width * 0.3f), (Screen.height * 0.3f)), string.Empty, world3))
 			{
 				worldNo = 3;
 				if (PlayerPrefs.GetInt("Knockout") == 0)
@@ -265,8 +265,8 @@ public class MainSceenScript : MonoBehaviour
 		}
 		if (level)
 		{
-			GUI.Box(new Rect(((0.5f * Screen.width) - (int)Screen.width * 0.425f), ((0.5f * Screen.height) - (int)Screen.height * 0.4f), ((int)Screen.width * 0.85f), ((int)Screen.height * 0.8f)), string.Empty, levelMenu);
-			if (GUI.Button(new Rect(((int)Screen.width * 0.25f - (int)Screen.width * 0.15f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.15f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.3f)), string.Empty, level1))
+			GUI.Box(new Rect(((0.5f * Screen.width) - Screen.width * 0.425f), ((0.5f * Screen.height) - Screen.height * 0.4f), (Screen.width * 0.85f), (Screen.height * 0.8f)), string.Empty, levelMenu);
+			if (GUI.Button(new Rect((Screen.width * 0.25f - Screen.width * 0.15f), (Screen.height * 0.6f - Screen.height * 0.15f), (Screen.width * 0.3f), (Screen.height * 0.3f)), string.Empty, level1))
 			{
 				levelNo = 1;
 				PlayerPrefs.SetInt("World", worldNo);
@@ -276,7 +276,7 @@ public class MainSceenScript : MonoBehaviour
 				Application.LoadLevel(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Track", worldNo), "Scene"));
 				loadingBool = true;
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.5f - (int)Screen.width * 0.15f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.15f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.3f)), string.Empty, level2))
+			if (GUI.Button(new Rect((Screen.width * 0.5f - Screen.width * 0.15f), (Screen.height * 0.6f - Screen.height * 0.15f), (Screen.width * 0.3f), (Screen.height * 0.3f)), string.Empty, level2))
 			{
 				levelNo = 2;
 				// Same unlock rule as the lock image in Update; a press on a locked level sets
@@ -289,7 +289,7 @@ public class MainSceenScript : MonoBehaviour
 					loadingBool = true;
 				}
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.75f - (int)Screen.width * 0.15f), ((int)Screen.height * 0.6f - (int)Screen.height * 0.15f), ((int)Screen.width * 0.3f), ((int)Screen.height * 0.3f)), string.Empty, level3))
+			if (GUI.Button(new Rect((Screen.width * 0.75f - Screen.width * 0.15f), (Screen.height * 0.6f - Screen.height * 0.15f), (Screen.width * 0.3f), (Screen.height * 0.3f)), string.Empty, level3))
 			{
 				levelNo = 3;
 				if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Level", worldNo)) > 2)
@@ -306,12 +306,12 @@ public class MainSceenScript : MonoBehaviour
 		{
 			// Drawn last so it covers the other menus. Width and height are two thirds of the
 			// screen, centred: on 1200 wide, x = 600 - 400 = 200, width 800.
-			GUI.Box(new Rect(((0.5f * Screen.width) - (int)Screen.width / 3), ((0.5f * Screen.height) - (int)Screen.height / 3), ((int)Screen.width / 1.5f), ((int)Screen.height / 1.5f)), string.Empty, OverMenu);
-			if (GUI.Button(new Rect(((int)Screen.width * 0.35f - (int)Screen.width * 0.075f), ((int)Screen.height * 0.55f), ((int)Screen.width * 0.15f), ((int)Screen.height * 0.09f)), string.Empty, YesBtn))
+			GUI.Box(new Rect(((0.5f * Screen.width) - Screen.width / 3), ((0.5f * Screen.height) - Screen.height / 3), (Screen.width / 1.5f), (Screen.height / 1.5f)), string.Empty, OverMenu);
+			if (GUI.Button(new Rect((Screen.width * 0.35f - Screen.width * 0.075f), (Screen.height * 0.55f), (Screen.width * 0.15f), (Screen.height * 0.09f)), string.Empty, YesBtn))
 			{
 				Application.Quit();
 			}
-			if (GUI.Button(new Rect(((int)Screen.width * 0.65f - (int)Screen.width * 0.075f), ((int)Screen.height * 0.55f), ((int)Screen.width * 0.15f), ((int)Screen.height * 0.09f)), string.Empty, NoBtn))
+			if (GUI.Button(new Rect((Screen.width * 0.65f - Screen.width * 0.075f), (Screen.height * 0.55f), (Screen.width * 0.15f), (Screen.height * 0.09f)), string.Empty, NoBtn))
 			{
 				QuitMenu = false;
 			}

@@ -199,7 +199,7 @@ public class PlayerCar_Script : MonoBehaviour
         ferrari = GameObject.Find(GameControl.PlayerCar).transform;
         
 		BrakePressed=false;
-        NosBoostTm = (Transform)transform.Find("NosBoost");
+        NosBoostTm = transform.Find("NosBoost");
         NosBoostTm.active=false;
 
         if (GameControl.PlayerCar == "FerrariEnzo")
@@ -394,7 +394,7 @@ public class PlayerCar_Script : MonoBehaviour
         ShiftGears();
         // Pitch runs from 1 at zero rpm and is capped at 2 when rpm reaches or exceeds
         // MaxEngineRPM.
-        audio.pitch = Mathf.Abs((float)(EngineRPM / MaxEngineRPM)) + 1f;
+        audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 1f;
 
         if ((audio.pitch > 2f))
             audio.pitch = 2f;
@@ -659,43 +659,43 @@ public class PlayerCar_Script : MonoBehaviour
                 //Setting Normal Obstacle Vehicles	
                 case 1:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Normal
                         , CarPosition.Center);
                     break;
                 case 2:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Right
                         , CarPosition.Center);
                     break;
                 case 3:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Left
                         , CarPosition.Center);
                     break;
                 case 4:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosLeft, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Right
                         , CarPosition.Left);
                     break;
                 case 5:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosLeft, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Normal
                         , CarPosition.Left);
                     break;
                 case 6:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosRight, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Left
                         , CarPosition.Right);
                     break;
                 case 7:
                     Car1Instances[car1Count].transform.position = new Vector3(CarPosRight, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car1InstanceScripts[car1Count].setPosition(CarDirection.Normal
                         , CarPosition.Right);
                     break;
@@ -714,43 +714,43 @@ public class PlayerCar_Script : MonoBehaviour
                 case 1:
                     // Trucks use the truck lane x values but CarPosY for height.
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosCenter, CarPosY,
-                    (float)(PlayerBikePos + GapBetweenCars));
+                    PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Normal
                         , CarPosition.Center);
                     break;
                 case 2:
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Right
                         , CarPosition.Center);
                     break;
                 case 3:
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Left
                         , CarPosition.Center);
                     break;
                 case 4:
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosLeft, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Right
                         , CarPosition.Left);
                     break;
                 case 5:
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosLeft, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Normal
                         , CarPosition.Left);
                     break;
                 case 6:
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosRight, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Left
                         , CarPosition.Right);
                     break;
                 case 7:
                     TruckInstances[truckCount].transform.position = new Vector3(TruckPosRight, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     TruckInstanceScripts[truckCount].setPosition(CarDirection.Normal
                         , CarPosition.Right);
                     break;
@@ -771,43 +771,43 @@ public class PlayerCar_Script : MonoBehaviour
 
                 case 1:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Normal
                         , CarPosition.Center);
                     break;
                 case 2:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Right
                         , CarPosition.Center);
                     break;
                 case 3:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosCenter, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Left
                         , CarPosition.Center);
                     break;
                 case 4:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosLeft, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Right
                         , CarPosition.Left);
                     break;
                 case 5:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosLeft, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Normal
                         , CarPosition.Left);
                     break;
                 case 6:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosRight, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Left
                         , CarPosition.Right);
                     break;
                 case 7:
                     Car2Instances[car2Count].transform.position = new Vector3(CarPosRight, CarPosY,
-                        (float)(PlayerBikePos + GapBetweenCars));
+                        PlayerBikePos + GapBetweenCars);
                     Car2InstanceScripts[car2Count].setPosition(CarDirection.Normal
                         , CarPosition.Right);
                     break;
