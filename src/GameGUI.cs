@@ -246,8 +246,6 @@ public void Start()
 
 		DialogsBgRect = new LTRect(0, 0, w, h);
 		PauseDlgRect = new LTRect(w,0,0.98f*h,h);
-		int DlgBgW = (int)DialogsBgRect.rect.width;
-		int DlgBgH = (int)DialogsBgRect.rect.height;
 		
 		// The big game-over frame starts one screen height above the view and drops to y = 0. The
 		// small frame starts at x = w and slides left to 0.74h.
@@ -468,8 +466,6 @@ public void Update ()
 		GUI.EndGroup();
 		
 		GUI.BeginGroup(GOSmallFrameRect.rect);
-			int SmallFramewidth = (int)GOSmallFrameRect.rect.width;
-			int SmallFrameheight = (int)GOSmallFrameRect.rect.height;
 		GUI.EndGroup();
 		// isDeathAds is cleared once the game-over screen has been up for more than one second.
 		if(isDeathAds)
@@ -493,8 +489,6 @@ public void Update ()
 		}
 		
 		GUI.DrawTexture(new Rect(Screen.width*0.17f,Screen.height*0.19f,Screen.width*0.66f,Screen.height*0.66f), PauseBgTex);		
-		int DlgBgW = (int)DialogsBgRect.rect.width;
-		int DlgBgH = (int)DialogsBgRect.rect.height;
 		
 		if(GUI.Button(new Rect(0.62f*Screen.width,0.47f*Screen.height, 0.15f*Screen.width, 0.15f*Screen.width), "", ResumeBtnStyle))
 		{

@@ -236,7 +236,6 @@ public class PlayerCar_Script : MonoBehaviour
         startPosition = (int)transform.position.z;
         startPosForCoins = (int)transform.position.z;
         startPosForNOS = (int)transform.position.z;
-        GameObject TrackDesert=GameObject.Find("TrackDesert");
 
         GameControl.GetInstance().isCrashed = false;
 
@@ -327,8 +326,7 @@ public class PlayerCar_Script : MonoBehaviour
         {
         
             		var innerRot=ferrari.eulerAngles;
-                   		float dy4 = yaw - 360;
-                   		    innerRot.y = yaw = dy4;
+                   		    innerRot.y = yaw = yaw - 360;
                    		    ferrari.eulerAngles = innerRot;
             		}
         if (yaw < -23)
@@ -336,16 +334,14 @@ public class PlayerCar_Script : MonoBehaviour
             		
             		var innerRot=ferrari.eulerAngles;
                    {
-				float dy5 = yaw + 5;
-                   		    innerRot.y = dy5;
+                   		    innerRot.y = yaw + 5;
                    		    ferrari.eulerAngles = innerRot;
             		}}
         else if (yaw > 23)
         {
           		var innerRot=ferrari.eulerAngles;
             {
-				float dy6 = yaw - 5;
-                   { innerRot.y = dy6;
+                   { innerRot.y = yaw - 5;
                    		    ferrari.eulerAngles = innerRot;
 			 }}
         }
@@ -454,8 +450,8 @@ public class PlayerCar_Script : MonoBehaviour
         // spawn makes the spawn interval distance-based rather than time-based.
         disForCars = (int)(transform.position.z - startPosition);
 
-        int distance = new int();
-        float VehiclesDistVariable = new float();
+        int distance;
+        float VehiclesDistVariable;
 
         // Below speed 100 or at 300 and above, no branch matches, so no traffic is spawned.
         if ((CurrentSpeed >= 100) && (CurrentSpeed < 160))
@@ -557,8 +553,6 @@ public class PlayerCar_Script : MonoBehaviour
                 NosCollectionTime = Time.time;
                 NosTimeNoted = true;
             }
-            var time = Time.time - NosCollectionTime;
-            time = Mathf.Round(time * 10) / 10;
             if ((Time.time - NosCollectionTime) < 2)
             {
                 GameControl.isBoosted = true;
@@ -575,7 +569,7 @@ public class PlayerCar_Script : MonoBehaviour
               // whether braking or driving.
               var rot = transform.localRotation;
         var rotz = rot.eulerAngles;{
-            int rotz0 = 0;  rotz.z = rotz0;
+            rotz.z = 0;
             rot.eulerAngles = rotz;
         }
         transform.localRotation = rot;
@@ -605,7 +599,7 @@ public class PlayerCar_Script : MonoBehaviour
                 // time. The hit counter below still increments on every matching contact point.
                 if (daltaTime > 1f)
                 {
-                    GameObject inst = (GameObject)Instantiate(Score,
+                    Instantiate(Score,
                     new Vector3(transform.position.x, transform.position.y, transform.position.z + 5), Quaternion.identity);
                     GameControl.GetInstance().AddScore(-500);
                     daltaTime = 0;
@@ -643,7 +637,7 @@ public class PlayerCar_Script : MonoBehaviour
 
         int RndCar = UnityEngine.Random.Range(1, 4);
 
-        int RndTrack = new int();
+        int RndTrack;
 
 
         if (RndCar == 1)
@@ -844,9 +838,8 @@ public class PlayerCar_Script : MonoBehaviour
             // Copying the whole position first keeps x and y aligned with the current piece. Only
             // z is then offset by one track length.
             HighwayTrack3.transform.position = HighwayTrack1.transform.position;
-            float dy7 = HighwayTrack3.transform.position.z + 2556;
             var innerPos=HighwayTrack3.transform.position;
-            innerPos.z = dy7;
+            innerPos.z += 2556;
             HighwayTrack3.transform.position = innerPos;
         }
         else if ((!Track2Placed) && ((PlayerBikePos >= TrackPosTwo + 100) && (PlayerBikePos <= TrackPosTwo + 150)))
@@ -857,9 +850,8 @@ public class PlayerCar_Script : MonoBehaviour
 
 
             HighwayTrack1.transform.position = HighwayTrack2.transform.position;
-            float dy8 = HighwayTrack1.transform.position.z + 2556;
             var innerPos=HighwayTrack1.transform.position;
-            innerPos.z = dy8;
+            innerPos.z += 2556;
             HighwayTrack1.transform.position = innerPos;
 
         }
@@ -870,9 +862,8 @@ public class PlayerCar_Script : MonoBehaviour
             Track3Placed = true;
 
             HighwayTrack2.transform.position = HighwayTrack3.transform.position;
-            float dy9 = HighwayTrack2.transform.position.z + 2556;
             var innerPos=HighwayTrack2.transform.position;
-            innerPos.z = dy9;
+            innerPos.z += 2556;
             HighwayTrack2.transform.position = innerPos;
         }
     }
@@ -932,7 +923,7 @@ public class PlayerCar_Script : MonoBehaviour
         if ((Input.GetAxis("Horizontal") < 0) || (Input.GetAxis("Horizontal") > 0) ||
             (Input.acceleration.x < 0) || (Input.acceleration.x > 0 ))
         {
-            float ResultVariable = new float();
+            float ResultVariable;
 
             if (Input.acceleration.x != 0)
             {
@@ -943,11 +934,10 @@ public class PlayerCar_Script : MonoBehaviour
             else
                 ResultVariable = Input.GetAxis("Horizontal");
 
-            float Test = new float();
             // Steering scales inversely with speed and is clamped to ±10 degrees. For example, at
             // speed 100 with an input of 0.5 the angle is 1000 * 0.01 * 0.5 = 5 degrees; at speed
             // 25 the same input gives 20, which is clamped to 10.
-            Test = 1000 * (1 / (float)CurrentSpeed) * ResultVariable;
+            float Test = 1000 * (1 / (float)CurrentSpeed) * ResultVariable;
             if (Test > 10)
                 Test = 10;
             else if (Test < -10)
