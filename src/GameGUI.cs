@@ -689,7 +689,7 @@ public void Update ()
 	/// Refuelling adds one full 25-unit band to the fuel timer. Nothing here caps the result at
 	/// 100.
 	/// </summary>
-	public void dec() {
+	public void Refuel() {
 		myTimer +=25;
 	}
 	

@@ -27,6 +27,6 @@ public class NitroBoost : MonoBehaviour {
 
 		Collected = true;
 		GameControl.NosCollected = true;
-		GameGUI.GetInstance().dec();
+		GameGUI.GetInstance().Refuel();
 	}
 }

@@ -119,7 +119,7 @@ public class PlayerCar_Script : MonoBehaviour
 
     private float bridgePos;
 
-    private Transform NitoBoostTm;
+    private Transform NitroBoostTm;
 
     private Transform NosBoostTm;
 
@@ -281,7 +281,7 @@ public class PlayerCar_Script : MonoBehaviour
 
         }
 
-        NitoBoostTm = GameObject.Find("Nitro").transform;
+        NitroBoostTm = GameObject.Find("Nitro").transform;
 
         BrakeRect = new Rect(
       Screen.width * 0.10f,Screen.height * 0.20f, 0.70f*Screen.width, 0.40f*Screen.width);
@@ -582,17 +582,17 @@ public class PlayerCar_Script : MonoBehaviour
 
     public virtual void  OnCollisionEnter(Collision collision)
     {
-        var enm = collision.contacts;
+        var contacts = collision.contacts;
 
-        for (int i = 0; i < enm.Length; i++)
+        for (int i = 0; i < contacts.Length; i++)
         {
 
             // Only hits on these four named colliders count as traffic hits. Any other contact is
             // ignored here.
-            if (enm[i].otherCollider.name.Equals("Collider1") ||
-                enm[i].otherCollider.name.Equals("Collider2") ||
-                enm[i].otherCollider.name.Equals("SideCollider1") ||
-                enm[i].otherCollider.name.Equals("SideCollider2"))
+            if (contacts[i].otherCollider.name.Equals("Collider1") ||
+                contacts[i].otherCollider.name.Equals("Collider2") ||
+                contacts[i].otherCollider.name.Equals("SideCollider1") ||
+                contacts[i].otherCollider.name.Equals("SideCollider2"))
             {
 
                 // The score penalty is throttled to at most once per second of accumulated frame
@@ -889,8 +889,8 @@ public class PlayerCar_Script : MonoBehaviour
                     Position.z + RndRange);
                 break;
         }
-        GameObject PyMaidtm = GameObject.Find("Pyramid");
-        PyMaidtm.transform.position = CoinsPyramid.position;
+        GameObject Pyramid = GameObject.Find("Pyramid");
+        Pyramid.transform.position = CoinsPyramid.position;
         // Resetting the collision state lets the moved pyramid be collected again.
         CoinCollisionDetection.Reset();
     }
@@ -902,15 +902,15 @@ public class PlayerCar_Script : MonoBehaviour
         switch (RndTrack1)
         {
             case 1:
-                NitoBoostTm.position = new Vector3(-42.75893f, coinsYPos,
+                NitroBoostTm.position = new Vector3(-42.75893f, coinsYPos,
                     Position.z + RndRange2);
                 break;
             case 2:
-                NitoBoostTm.position = new Vector3(-57.45959f, coinsYPos,
+                NitroBoostTm.position = new Vector3(-57.45959f, coinsYPos,
                     Position.z + RndRange2);
                 break;
             case 3:
-                NitoBoostTm.position = new Vector3(-72.72135f, coinsYPos,
+                NitroBoostTm.position = new Vector3(-72.72135f, coinsYPos,
                     Position.z + RndRange2);
                 break;
         }
@@ -923,28 +923,28 @@ public class PlayerCar_Script : MonoBehaviour
         if ((Input.GetAxis("Horizontal") < 0) || (Input.GetAxis("Horizontal") > 0) ||
             (Input.acceleration.x < 0) || (Input.acceleration.x > 0 ))
         {
-            float ResultVariable;
+            float SteerInput;
 
             if (Input.acceleration.x != 0)
             {
                 // The raw tilt minus a slowly filtered tilt means steering follows changes from
                 // the resting tilt, not the absolute device angle.
-                ResultVariable = Input.acceleration.x - (LowPassFilterAccelerometer().x);
+                SteerInput = Input.acceleration.x - (LowPassFilterAccelerometer().x);
             }
             else
-                ResultVariable = Input.GetAxis("Horizontal");
+                SteerInput = Input.GetAxis("Horizontal");
 
             // Steering scales inversely with speed and is clamped to ±10 degrees. For example, at
             // speed 100 with an input of 0.5 the angle is 1000 * 0.01 * 0.5 = 5 degrees; at speed
             // 25 the same input gives 20, which is clamped to 10.
-            float Test = 1000 * (1 / (float)CurrentSpeed) * ResultVariable;
-            if (Test > 10)
-                Test = 10;
-            else if (Test < -10)
-                Test = -10;
+            float SteerAngle = 1000 * (1 / (float)CurrentSpeed) * SteerInput;
+            if (SteerAngle > 10)
+                SteerAngle = 10;
+            else if (SteerAngle < -10)
+                SteerAngle = -10;
 
-            FrontRightWheel.steerAngle = Test;
-            FrontLeftWheel.steerAngle = Test;
+            FrontRightWheel.steerAngle = SteerAngle;
+            FrontLeftWheel.steerAngle = SteerAngle;
 
         }
         else
