@@ -95,17 +95,17 @@ public class PlayerCar_Script : MonoBehaviour
 
     private float IncreaseInGap;
 
-    private float TruckPosRight = -43.2185f;
+    private float TruckPosRight = GameControl.TruckPosRight;
 
-    private float TruckPosLeft = -72.46499f;
+    private float TruckPosLeft = GameControl.TruckPosLeft;
 
-    private float TruckPosCenter = -58.78091f;
+    private float TruckPosCenter = GameControl.TruckPosCenter;
 
     private float CarPosRight = -72.94198f;
 
     private float CarPosLeft = -32.33994f;
 
-    private float CarPosCenter = -58.72127f;
+    private float CarPosCenter = GameControl.CarPosCenter;
 
     private float TruckPosY;
 
