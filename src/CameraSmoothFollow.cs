@@ -23,7 +23,7 @@ public class CameraSmoothFollow : MonoBehaviour
         float currentRotationAngle = transform.eulerAngles.y ;
         float currentHeight = transform.position.y;
         
-        // Damped angle and height are computed, but the position set on line 557 overrides them
+        // Damped angle and height are computed, but the second position set below overrides them
         // with a fixed offset: height above and distance behind along world Z.
         currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping*Time.deltaTime);
         
